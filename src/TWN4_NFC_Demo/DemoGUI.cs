@@ -266,7 +266,7 @@ namespace TWN4_NFC_Demo
             // SendMessage. Beyond 255 records, Convert.ToByte throws.
             SendMessage.Add(GetRecord(Convert.ToByte(cbRecordNumber.Items.Count)));
 
-            UpdatecbRecordNumber(cbRecordNumber.Items.Count - 1);
+            UpdatecbRecordNumber(SendMessage.Count - 1);
             ReaderComm.DoUpdateNDEFMessage(SendMessage);
         }
 
