@@ -39,6 +39,7 @@ class Reader:
         self.field = None  # ("tag", type, id, bits) or ("phone", id, message)
         self.to_phone = None  # [announced length, bytes so far]
         self.from_phone = 0  # bytes of the phone's message read so far
+        self.in_use = False  # set by any command beyond the version query
 
     def say(self, text):
         print(text, flush=True)
@@ -82,6 +83,7 @@ class Reader:
     def command(self, cmd):
         """Returns the reply bytes for one command."""
         op, args = cmd[:2], cmd[2:]
+        self.in_use = self.in_use or op != b"\x00\x04"
         if op == b"\x00\x04" and len(args) == 1:
             text = self.version[: args[0]]
             return bytes([0, len(text)]) + text
@@ -189,9 +191,10 @@ def main():
                         received += data
                         port_open = True
                         continue
-                    if port_open:
+                    # A connection refused after the version query is not reported.
+                    if port_open and reader.in_use:
                         reader.say("port closed")
-                    port_open = False
+                    port_open = reader.in_use = False
                     received = b""
                     time.sleep(0.05)
                 else:
