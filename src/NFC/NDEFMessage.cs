@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using TWN4;
 
 namespace NFC.NDEFMessage
 {
@@ -162,6 +163,7 @@ namespace NFC.NDEFMessage
         /// </summary>
         public NDEFRecords GetMessage(byte[] Message)
         {
+            ReaderTools Tools = new ReaderTools();
             NDEFRecords Records = new NDEFRecords();
             int Offset = 0;
             while (Offset < Message.Length)
@@ -180,21 +182,16 @@ namespace NFC.NDEFMessage
                 }
                 int IDLength = (Header & IL) != 0 ? Message[Offset++] : 0;
 
-                byte[] Type = TypeLength > 0 ? Take(Message, ref Offset, TypeLength) : null;
-                byte[] ID = (Header & IL) != 0 ? Take(Message, ref Offset, IDLength) : null;
-                byte[] Payload = PayloadLength > 0 ? Take(Message, ref Offset, PayloadLength) : null;
+                byte[] Type = TypeLength > 0 ? Tools.GetSegmentFromByteArray(Message, Offset, TypeLength) : null;
+                Offset += TypeLength;
+                byte[] ID = (Header & IL) != 0 ? Tools.GetSegmentFromByteArray(Message, Offset, IDLength) : null;
+                Offset += IDLength;
+                byte[] Payload = PayloadLength > 0 ? Tools.GetSegmentFromByteArray(Message, Offset, PayloadLength) : null;
+                Offset += PayloadLength;
 
                 Records.Add(new Record((byte)(Header & 0x07), Type, ID, Payload, Records.Count));
             }
             return Records;
-        }
-
-        private static byte[] Take(byte[] Message, ref int Offset, int Count)
-        {
-            byte[] Part = new byte[Count];
-            Array.Copy(Message, Offset, Part, 0, Count);
-            Offset += Count;
-            return Part;
         }
     }
 }
