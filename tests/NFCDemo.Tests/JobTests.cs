@@ -154,6 +154,8 @@ namespace NFCDemo.Tests
             {
                 gui.WaitForLog(Connected);
                 gui.Do(() => gui.Find<TabControl>("tabControlAction").SelectedIndex = 2);
+                // A polling pass that began on the send tab would still take the phone; let it end.
+                Thread.Sleep(500);
                 gui.Field("phone " + message);
                 gui.WaitForLog("NDEF message received");
                 gui.WaitForOutput("phone message read out: " + message);
@@ -261,10 +263,11 @@ namespace NFCDemo.Tests
                 gui.Do(() => gui.Form.Activate());
                 gui.WaitFor(() => gui.Get(() => Form.ActiveForm) == gui.Form, "the window to be active");
 
+                // The window manager answers each resize later, so the size is waited for.
                 gui.Do(() => gui.Find<CheckBox>("cbHideLogBox").Checked = true);
-                Assert.Equal(new Size(533, 563), gui.Get(() => gui.Form.Size));
+                gui.WaitFor(() => gui.Get(() => gui.Form.Size) == new Size(533, 563), "the height 563");
                 gui.Do(() => gui.Find<CheckBox>("cbHideLogBox").Checked = false);
-                Assert.Equal(new Size(533, 693), gui.Get(() => gui.Form.Size));
+                gui.WaitFor(() => gui.Get(() => gui.Form.Size) == new Size(533, 693), "the height 693");
 
                 gui.Do(() => gui.Find<CheckBox>("cbHideLogo").Checked = true);
                 Assert.False(gui.Get(() => gui.Find<PictureBox>("picBoxLogo").Visible));
