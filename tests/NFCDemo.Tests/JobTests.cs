@@ -231,12 +231,12 @@ namespace NFCDemo.Tests
             using (GuiSession gui = new GuiSession())
             {
                 gui.WaitForLog(Connected);
-                gui.Do(() =>
-                {
-                    gui.Find<TabControl>("tabControlAction").SelectedIndex = 3;
-                    gui.Find<CheckBox>("cbReadLF").Checked = false;
-                });
-                gui.WaitForOutput("searching tag types: LF mask 00000000, HF mask FFFFFFFF");
+                // The tab checks HF before LF, so the stand-in may see LF off on the way to both on.
+                gui.Do(() => gui.Find<TabControl>("tabControlAction").SelectedIndex = 3);
+                gui.WaitForOutput("searching tag types: LF mask FFFFFFFF, HF mask FFFFFFFF");
+                gui.Do(() => gui.Find<CheckBox>("cbReadLF").Checked = false);
+                const string hfOnly = "searching tag types: LF mask 00000000, HF mask FFFFFFFF";
+                gui.WaitFor(() => gui.Output.Last(line => line.StartsWith("searching")) == hfOnly, hfOnly);
                 gui.Field("tag 40 1234567880 33");
                 Thread.Sleep(1000);
                 Assert.DoesNotContain(lf, gui.Items("lbLogBox"));
