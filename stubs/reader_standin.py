@@ -13,7 +13,7 @@ What is in the reader's field is typed on standard input, one line each:
 It prints what a user would see or hear on the device: LEDs, beeps, the tag types searched
 when they change, the message a phone received and the phone's message read out.
 
-Usage: reader_standin.py PATH [--version TEXT]
+Usage: reader_standin.py PATH [--version TEXT] [--no-snep]
 """
 import argparse
 import os
@@ -32,8 +32,9 @@ def le(data):
 
 
 class Reader:
-    def __init__(self, version):
+    def __init__(self, version, snep):
         self.version = version.encode("ascii")
+        self.snep = snep  # whether SNEP initialisation succeeds
         self.leds = {}
         self.search = None  # (lf mask, hf mask) last set
         self.field = None  # ("tag", type, id, bits) or ("phone", id, message)
@@ -118,7 +119,7 @@ class Reader:
             ident = ident[: args[0]]
             return bytes([0, 1, tag_type, bits, len(ident)]) + ident
         if op == b"\x18\x00" and not args:
-            return b"\x00\x01"
+            return b"\x00\x01" if self.snep else b"\x00\x00"
         if op == b"\x18\x01" and not args:
             return b"\x00\x02" if self.phone() else b"\x00\x01"
         if op == b"\x18\x02" and len(args) == 1:
@@ -162,9 +163,10 @@ def main():
     parser = argparse.ArgumentParser(description="Stand-in for the USB serial NFC/RFID reader.")
     parser.add_argument("path", help="where to link the stand-in's serial device")
     parser.add_argument("--version", default="TWN4/CF1.47/PRS1.02", help="version text it reports")
+    parser.add_argument("--no-snep", action="store_true", help="refuse SNEP initialisation")
     options = parser.parse_args()
 
-    reader = Reader(options.version)
+    reader = Reader(options.version, not options.no_snep)
     master, slave = pty.openpty()
     tty.setraw(slave)
     if os.path.lexists(options.path):

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace NFC
 {
     /// <summary>
-    /// Same names as TTNFTypes, but "Reserved" carries token 6, so lookup by token here differs
-    /// from lookup by index.
+    /// Same names and tokens as TTNFTypes, so lookup by token here equals lookup by index.
     /// </summary>
     class TTNF : List<TSNEPCMD>
     {
@@ -18,7 +17,7 @@ namespace NFC
             this.Add(new TSNEPCMD("NFC Forum external type", 0x04));
             this.Add(new TSNEPCMD("Unknown", 0x05));
             this.Add(new TSNEPCMD("Unchanged", 0x06));
-            this.Add(new TSNEPCMD("Reserved", 0x06));
+            this.Add(new TSNEPCMD("Reserved", 0x07));
         }
     }
 }

@@ -19,7 +19,7 @@ namespace NFC
             this.Add(new TSNEPCMD("https://",             0x04));
             this.Add(new TSNEPCMD("tel:",                 0x05));
             this.Add(new TSNEPCMD("mailto:",              0x06));
-            this.Add(new TSNEPCMD("ftp://anonoymous:anonymous", 0x07));
+            this.Add(new TSNEPCMD("ftp://anonymous:anonymous@", 0x07));
             this.Add(new TSNEPCMD("ftp://ftp",            0x08));
             this.Add(new TSNEPCMD("ftps://",              0x09));
             this.Add(new TSNEPCMD("sftp://",              0x0A));

@@ -74,7 +74,15 @@ namespace TWN4
             ComPort.Open();
 
             string Version;
-            Version = GetVersionString(30);
+            try
+            {
+                Version = GetVersionString(30);
+            }
+            catch
+            {
+                // A reader that does not answer in time must not leave the port open.
+                ComPort.Close(); throw;
+            }
 
             // Checked before the Substring calls below, which would throw on a shorter string.
             if (Version.Length < 10)

@@ -42,9 +42,9 @@ namespace TWN4_NFC_Demo
             URIMessage = new NFC.NDEFMessage.NDEFRecords();
             txtNewURIMessage.Text = "nfc-demo.example";
             // initBoxes must run first, because the click handler casts cbNewURIType.SelectedItem
-            // and reads its Token. URIMessage must also exist before this click, because the
+            // and reads its Token. URIMessage must also exist before this call, because the
             // handler adds to it.
-            btnChangeURIMessage.PerformClick();
+            btnChangeURIMessage_Click(btnChangeURIMessage, EventArgs.Empty);
 
             SendMessage = new NFC.NDEFMessage.NDEFRecords();
             // Arguments are TNF, type, ID, payload and count. The payload is one prefix byte

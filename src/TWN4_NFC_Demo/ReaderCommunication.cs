@@ -147,7 +147,7 @@ namespace TWN4_NFC_Demo
                 try
                 {
                     //Polling Device
-                    if (RFIDReader.isReaderConnected() && ThisErrorMessage.Substring(0, 14) == "TWN4 connected")
+                    if (RFIDReader.isReaderConnected() && ThisErrorMessage.StartsWith("TWN4 connected"))
                     {
                         // With no recent tag, LED 1 is cleared and LED 2 is set as the idle state.
                         if (oldUID == null)
@@ -649,7 +649,7 @@ namespace TWN4_NFC_Demo
                         ShowReceivedNDEFExtend.WriteLine("type: " + R.GetTypeString());
 
                         // displaying URI
-                        if (R.GetTypeString() == "U")
+                        if (R.GetTypeString() == "U" && IsPayload == true)
                         {
                             ShowReceivedNDEFExtend.WriteLine("protocol field: " + R.GetURIType());
                             // Skips the first payload byte, which holds the URI prefix code.

@@ -36,7 +36,7 @@ namespace NFCDemo.Tests
         }
 
         [Fact]
-        public void StartReportsAMissingReaderAndOldFirmware()
+        public void StartHandlesAMissingReaderOldFirmwareAndARefusedSnep()
         {
             using (GuiSession gui = new GuiSession(withReader: false))
             {
@@ -47,6 +47,12 @@ namespace NFCDemo.Tests
                 gui.WaitForLog("Simple Protocol V1.02, e.g. TWN4_Cx147_PRS102_CDC_Simple_Protocol.bix");
                 Assert.Contains("Please use at least TWN4 MIFARE NFC with CDC firmware V1.47 and ", gui.Items("lbLogBox"));
                 Assert.DoesNotContain(Connected, gui.Items("lbLogBox"));
+            }
+            // A refused SNEP initialisation skips one pass; the reader stays connected and is polled.
+            using (GuiSession gui = new GuiSession("--no-snep"))
+            {
+                gui.WaitFor(() => gui.Output.Any(line => line.StartsWith("searching tag types")), "polling");
+                Assert.DoesNotContain("TWN4 disconnected", gui.Items("lbLogBox"));
             }
         }
 
