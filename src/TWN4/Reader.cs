@@ -81,7 +81,8 @@ namespace TWN4
             catch
             {
                 // A reader that does not answer in time must not leave the port open.
-                ComPort.Close(); throw;
+                ComPort.Close();
+                throw;
             }
 
             // Checked before the Substring calls below, which would throw on a shorter string.
