@@ -378,7 +378,6 @@ namespace TWN4_NFC_Demo
             NFC.NDEFMessage.Record RecItems = (NFC.NDEFMessage.Record)cbRecordNumber.SelectedItem;
 
             NFC.TTNFTypes tTNF = new NFC.TTNFTypes();
-            txtReadedTNF.Clear();
 
             foreach (NFC.TSNEPCMD res in tTNF)
             {

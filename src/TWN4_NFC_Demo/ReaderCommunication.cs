@@ -49,6 +49,11 @@ namespace TWN4_NFC_Demo
 
         string oldUID;
 
+        // Guards oldUID and the timer between the polling thread and the timer's pool thread.
+        readonly object timerLock = new object();
+
+        DateTime lastSeen;
+
         Reader oldRFIDReader;
         
         public ReaderCommunication(ListBox lbTagID, ListBox lbReadNDEF, NDEFRecords NDEFMessage, ComboBox cbNDEFRecord)
@@ -81,9 +86,15 @@ namespace TWN4_NFC_Demo
 
         void myTimer_Tick(object sender, System.EventArgs e)
         {
-            // Forgets the last tag; the next poll then resets the LEDs and logs any tag as new.
-            oldUID = null;
-            myTimer.Stop();
+            // Forgets the last tag; the next poll then resets the LEDs and logs any tag as new. A
+            // tick raised before the tag was seen again is late and changes nothing.
+            lock (timerLock)
+            {
+                if (DateTime.Now - lastSeen < TimeSpan.FromMilliseconds(myTimer.Interval))
+                    return;
+                oldUID = null;
+                myTimer.Stop();
+            }
         }
 
         /// <summary>
@@ -402,7 +413,11 @@ namespace TWN4_NFC_Demo
 
                 RFIDReader.ClearGPIO(2);	// LED2 = gruen und signalisiert connected to the other device
 
-                oldUID = UIDHexString;
+                lock (timerLock)
+                {
+                    oldUID = UIDHexString;
+                    lastSeen = DateTime.Now;
+                }
 
                 Logger.WriteLine("Tag found; ID: " + UIDHexString + "; Type:" + TagDevice);
 
@@ -412,8 +427,12 @@ namespace TWN4_NFC_Demo
             }
             else
             {
-                myTimer.Stop();
-                myTimer.Start();
+                lock (timerLock)
+                {
+                    lastSeen = DateTime.Now;
+                    myTimer.Stop();
+                    myTimer.Start();
+                }
             }
         }
 
