@@ -91,7 +91,9 @@ namespace TWN4_NFC_Demo
             lock (timerLock)
             {
                 if (DateTime.Now - lastSeen < TimeSpan.FromMilliseconds(myTimer.Interval))
+                {
                     return;
+                }
                 oldUID = null;
                 myTimer.Stop();
             }
