@@ -333,7 +333,6 @@ namespace TWN4_NFC_Demo
         private NFC.NDEFMessage.Record GetRecord(byte Count)
         {
             ReaderTools rtct = new ReaderTools();
-            NFC.NDEFMessage.NDEFRecords newRec = new NFC.NDEFMessage.NDEFRecords();
             NFC.TSNEPCMD tTNF = (NFC.TSNEPCMD)cbTNF.SelectedItem;
             byte[] id = null, payload = null, type = null;
 
@@ -374,7 +373,6 @@ namespace TWN4_NFC_Demo
         //Darstellung und Update der Sendefelder
         private void UpdateNDEFSendFields()
         {
-            ReaderTools rtct = new ReaderTools();
             NFC.NDEFMessage.Record RecItems = (NFC.NDEFMessage.Record)cbRecordNumber.SelectedItem;
 
             NFC.TTNFTypes tTNF = new NFC.TTNFTypes();
@@ -576,7 +574,6 @@ namespace TWN4_NFC_Demo
         //soll ein Auslesevorgang stattfinden
         private void btnCopyToSend_Click(object sender, EventArgs e)
         {
-            int icbRecordItems = cbRecordNumberRead.Items.Count;
             // With nothing read, the send list stays as it is.
             if (cbRecordNumberRead.Items.Count > 0)
             {

@@ -223,8 +223,6 @@ namespace TWN4_NFC_Demo
         /// </summary>
         public void SendingMessage(Reader RFIDReader, ListBoxLogger Logger)
         {
-            ReaderTools T = new ReaderTools();
-
             byte TagType;
             byte UIDBitCount;
             byte[] ID;
@@ -294,8 +292,7 @@ namespace TWN4_NFC_Demo
             }
             Logger.NewLine();
 
-            // This buffer is replaced by ReceiveNDEFMessage's out value.
-            byte[] M = new byte[L];
+            byte[] M;
             if (!RFIDReader.ReceiveNDEFMessage(out GlobalNDEFMessage,out M ,Logger))
             {
                 return;
