@@ -255,7 +255,7 @@ namespace TWN4
 
             Response = new byte[] { 0x00 };
 
-            Version = (DoTXRX(CMD));
+            Version = DoTXRX(CMD);
 
             if (!ReaderTools.CompareArraysSegments(Response, 0, Version, 0, 1))
             {
@@ -497,7 +497,7 @@ namespace TWN4
 
             CMD = new byte[] { 0x18, 0x06 };
 
-            CMD = ReaderTools.AddByteArray(CMD, BitConverter.GetBytes((UInt16)FragmentLen));
+            CMD = ReaderTools.AddByteArray(CMD, BitConverter.GetBytes(FragmentLen));
 
             Response = new byte[] { 0x00, 0x01 };
 

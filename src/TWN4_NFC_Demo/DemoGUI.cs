@@ -356,7 +356,7 @@ namespace TWN4_NFC_Demo
                 if (cbType.Checked)
                     type = System.Text.Encoding.ASCII.GetBytes(txtType.Text);
             }
-            return (new NFC.NDEFMessage.Record(Convert.ToByte(tTNF.Token), type, id, payload, Count));
+            return new NFC.NDEFMessage.Record(Convert.ToByte(tTNF.Token), type, id, payload, Count);
         }
         private void UpdatecbRecordNumber(int index)
         {

@@ -523,7 +523,7 @@ namespace TWN4_NFC_Demo
             if (cbNDEFRecord.InvokeRequired)
             {
                 // Create a delegate to pass this
-                cbNDEFRecord.Invoke((new Action(() => ClearComboBox())));
+                cbNDEFRecord.Invoke(new Action(() => ClearComboBox()));
                 return;
             }
             cbNDEFRecord.Items.Clear();
@@ -656,8 +656,8 @@ namespace TWN4_NFC_Demo
                     // checking for ID
                     if (IsID == true)
                     {
-                        ShowReceivedNDEFExtend.WriteLine(("ID present"));
-                        ShowReceivedNDEFExtend.WriteLine(("ID: " + R.GetIDString()));
+                        ShowReceivedNDEFExtend.WriteLine("ID present");
+                        ShowReceivedNDEFExtend.WriteLine("ID: " + R.GetIDString());
                     }
 
 
